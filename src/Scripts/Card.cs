@@ -35,7 +35,7 @@ public class Card : MonoBehaviour
     {
         CurrentCard();
 
-        if (_Meter.EnergyMeter >= SpawnCost){
+        if (_Meter.EnergyMeter >= SpawnCost && _AnimalType != _InputControler.MyType){
             RedEdge.SetActive(true);
             WhiteEdge.SetActive(false);
             BlackEdge.SetActive(false);
