@@ -121,15 +121,16 @@ public static class Game
         s.GoalSound = g.AddComponent<AudioSource>();
         s.ac_Elephant = Clips("Elephant", 3);
         s.ac_StartAndEnd = Clips("StartAndEnd", 4);
-        s.ac_BGM = Clips("BGM", 1)[0];
-        s.ac_SetObj = Clips("SetObj", 1)[0];
-        s.ac_Hole = Clips("Hole", 1)[0];
-        s.ac_GoalSound = Clips("GoalSound", 1)[0];
+        s.ac_BGM = Clip("BGM");
+        s.ac_SetObj = Clip("SetObj");
+        s.ac_Hole = Clip("Hole");
+        s.ac_GoalSound = Clip("GoalSound");
         return s;
     }
 
-    static AudioClip[] Clips(string name, int count) =>
-        Enumerable.Range(0, count).Select(i => new AudioClip { name = count == 1 ? name : name + i }).ToArray();
+    static AudioClip Clip(string name) => new AudioClip { name = name };
+
+    static AudioClip[] Clips(string name, int count) => Enumerable.Range(0, count).Select(i => Clip(name + i)).ToArray();
 
     static void BuildTitle()
     {
