@@ -24,7 +24,8 @@ public class JobTests
     static float Energy => Find<Meter>("Meter").EnergyMeter;
 
     static void Tap(float x, float z) => Hold(new Vector3(x, 0, z), Game.FrameTime);
-    static void TapOn(string name) => Hold(GameObject.Find(name).transform.position, Game.FrameTime);
+    static void TapOn(string name) => HoldOn(name, Game.FrameTime);
+    static void HoldOn(string name, float seconds) => Hold(GameObject.Find(name).transform.position, seconds);
 
     static void Hold(Vector3 world, float seconds)
     {
@@ -102,11 +103,11 @@ public class JobTests
     public void HeldButtonDrainsMeterUntilButtonsAreUnusable()
     {
         Game.Wait(3);
-        Hold(GameObject.Find("Left").transform.position, 0.5f);
+        HoldOn("Left", 0.5f);
         Assert.InRange(Energy, 1.9f, 2.1f);
         Assert.False(Find<MoveButton>("Left").UnusableButton.activeSelf);
         Assert.True(Find<MoveTimer>("MoveCard").OnCard.activeSelf);
-        Hold(GameObject.Find("Left").transform.position, 1.5f);
+        HoldOn("Left", 1.5f);
         Assert.True(Energy < 0.3f);
         Assert.True(Find<MoveButton>("Left").UnusableButton.activeSelf && Find<MoveButton>("Right").UnusableButton.activeSelf);
         Assert.True(Find<MoveTimer>("MoveCard").OffCard.activeSelf);
@@ -268,7 +269,7 @@ public class JobTests
         Tap(2, 2);
         Players mouse = All<Players>().Single(p => p.MyType == Mouse), dog = All<Players>().Single(p => p.MyType == Dog);
         float mouseX = mouse.transform.position.x;
-        Hold(GameObject.Find("Left").transform.position, 0.3f);
+        HoldOn("Left", 0.3f);
         Assert.Equal(mouseX, mouse.transform.position.x);
         Assert.True(dog.transform.position.x < 0);
     }
