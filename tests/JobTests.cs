@@ -216,7 +216,7 @@ public class JobTests
         Assert.Empty(All<Players>());
         Assert.Empty(All<Enemys>());
         Assert.Empty(All<ObjectDestroy>());
-        Assert.Contains(Find<BG>("BG").BackGround, p => p.activeSelf);
+        Assert.Single(Find<BG>("BG").BackGround, p => p.activeSelf);
         Game.Wait(2);
         Assert.Equal("1", Text("NowStageIDText"));
         Assert.All(game.rend_EnemyLife, r => Assert.Equal(game.mat_Life[1], r.sharedMaterial));
