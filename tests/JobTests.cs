@@ -33,6 +33,16 @@ public class JobTests
         Game.Hold(p.x, p.y, seconds);
     }
 
+    // The finger held on an object, then slid to a screen point without letting go.
+    static void Slide(string from, Vector3 to)
+    {
+        Input.mousePosition = Camera.main.WorldToScreenPoint(GameObject.Find(from).transform.position);
+        Input.mouseHeld = true;
+        Game.Wait(0.1f);
+        Input.mousePosition = to;
+        Game.Wait(Game.FrameTime);
+    }
+
     static void WinRound()
     {
         Game.Wait(3);
@@ -272,6 +282,13 @@ public class JobTests
         HoldOn("Left", 0.3f);
         Assert.Equal(mouseX, mouse.transform.position.x);
         Assert.True(dog.transform.position.x < 0);
+        Game.Wait(1);
+        Slide("Left", Camera.main.WorldToScreenPoint(GameObject.Find("DogCard").transform.position));  // off the button onto a card
+        float dogX = dog.transform.position.x;
+        Game.Wait(0.1f);
+        Assert.Equal(dogX, dog.transform.position.x);
+        Slide("Left", new Vector3(540, 120, 0));  // off the button onto nothing
+        Assert.Equal(1f, Find<MoveButton>("Left").transform.localScale.x);
     }
 
     [Fact]

@@ -55,8 +55,13 @@ public class InputControler : MonoBehaviour
                     || hit.collider.CompareTag("RButton"))
                 {
                     _Pointer.MoveMeterSubs();
-                    LRButton(hit.collider);
                 }
+                LRButton(hit.collider);
+            }
+            else
+            {
+                LButton.RayHitOther();
+                RButton.RayHitOther();
             }
         }
         else
