@@ -6,7 +6,7 @@ public class Enemys : MonoBehaviour
     public GameMnrg _GameMnrg;
     public GameObject[] AnimCard;
     public InputControler _Inputcontroler;
-    private Rigidbody MyRigi;
+    private Rigidbody MyRigidbody;
     public float MySpeed;
     public float SpriteTimerMax;
     public float SpriteStandingTime;
@@ -33,8 +33,8 @@ public class Enemys : MonoBehaviour
     {
         SpriteScale = transform.Find("SpriteScale").transform;
         _GameMnrg = GameObject.Find("InputControler").GetComponent<GameMnrg>();
-        MyRigi = this.GetComponent<Rigidbody>();
-        _GameMnrg.CharacterSetup(MyType, ref MyRigi, ref MySpeed);
+        MyRigidbody = this.GetComponent<Rigidbody>();
+        _GameMnrg.CharacterSetup(MyType, ref MyRigidbody, ref MySpeed);
         _Inputcontroler = _GameMnrg.gameObject.GetComponent<InputControler>();
     }
 
@@ -117,30 +117,30 @@ public class Enemys : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        Vector3 Pos = MyRigi.position;
-        float c = -0.05f * MySpeed;
-        float d = 0.15f * MySpeed;
+        Vector3 Pos = MyRigidbody.position;
+        float AddSpeed = -0.05f * MySpeed;
+        float HorSpeed = 0.15f * MySpeed;
         IsLeft = _Inputcontroler.IsLeft;
         IsRight = _Inputcontroler.IsRight;
 
 
         if (Free)
         {
-            Pos.z += c * Time.deltaTime;
+            Pos.z += AddSpeed * Time.deltaTime;
         }
         if (MyType == _Inputcontroler.MyType)
         {
             if (IsLeft)
             {
-                Pos.x -= d * Time.deltaTime;
+                Pos.x -= HorSpeed * Time.deltaTime;
             }
             else if (IsRight)
             {
-                Pos.x += d * Time.deltaTime;
+                Pos.x += HorSpeed * Time.deltaTime;
             }
         }
 
-        MyRigi.position = Pos;
+        MyRigidbody.position = Pos;
     }
 
     void SpriteAni()
