@@ -28,10 +28,10 @@ public class Hole : MonoBehaviour
         }
         if (other.gameObject.CompareTag("Enemy"))
         {
-            Enemys player = other.transform.parent.gameObject.GetComponent<Enemys>();
-            if (player.MyType == GameMnrg.AnimalType.Mouse || player.MyType == GameMnrg.AnimalType.Dog)
+            Enemys enemy = other.transform.parent.gameObject.GetComponent<Enemys>();
+            if (enemy.MyType == GameMnrg.AnimalType.Mouse || enemy.MyType == GameMnrg.AnimalType.Dog)
             {
-                player.b_InHole = true;
+                enemy.b_InHole = true;
             }
 
         }

@@ -17,8 +17,8 @@ public class Meter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int a = (int)EnergyMeter;
-        CounterNum.text = a.ToString();
+        int count = (int)EnergyMeter;
+        CounterNum.text = count.ToString();
 
         Vector3 localScale = transform.localScale;
         if (EnergyMeter < 10)
