@@ -31,7 +31,7 @@ public class Enemys : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SpriteScale = transform.Find("SpriteScale").transform;
+        SpriteScale = transform.Find("SpriteScale");
         _GameMnrg = GameObject.Find("InputControler").GetComponent<GameMnrg>();
         MyRigidbody = this.GetComponent<Rigidbody>();
         _GameMnrg.CharacterSetup(MyType, ref MyRigidbody, ref MySpeed);

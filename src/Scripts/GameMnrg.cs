@@ -291,11 +291,11 @@ public class GameMnrg : MonoBehaviour
 
                 if(objectPrefab != -1 && objectPrefab != 5)
                 {
-                    GameObject boxInstance = Instantiate(ObjectPrefab[objectPrefab], contentsObj[j].Pos, Quaternion.identity);
+                    Instantiate(ObjectPrefab[objectPrefab], contentsObj[j].Pos, Quaternion.identity);
                 }
                 if (objectPrefab == 5)
                 {
-                    GameObject boxInstance = Instantiate(ObjectPrefab[objectPrefab], contentsObj[j].Pos,Quaternion.Euler(0, 0, 0));
+                    Instantiate(ObjectPrefab[objectPrefab], contentsObj[j].Pos,Quaternion.Euler(0, 0, 0));
                 }
 
                 

@@ -104,7 +104,7 @@ public class Players : MonoBehaviour
 
             Inst.transform.localScale = FootSize;
 
-            Destroy(Inst.gameObject, DestroyTime);
+            Destroy(Inst, DestroyTime);
             FootStepTimer = FootStepTimerInit;
         }
     }

@@ -51,7 +51,7 @@ public class Pointer : MonoBehaviour
             Vector3 Temp = _Meter.transform.localScale;
             if (_InputControler.MyType == GameMnrg.AnimalType.Cat && _Meter.EnergyMeter >= 4)
             {
-                GameObject Ins = Instantiate(AllySpawning[0],
+                Instantiate(AllySpawning[0],
                     pos, Quaternion.identity);
                 _Meter.EnergyMeter -= 4;
 
@@ -63,7 +63,7 @@ public class Pointer : MonoBehaviour
 
             if (_InputControler.MyType == GameMnrg.AnimalType.Dog && _Meter.EnergyMeter >= 2)
             {
-                GameObject Ins = Instantiate(AllySpawning[1],
+                Instantiate(AllySpawning[1],
                     pos, Quaternion.identity);
                 _Meter.EnergyMeter -= 2;
 
@@ -75,7 +75,7 @@ public class Pointer : MonoBehaviour
 
             if (_InputControler.MyType == GameMnrg.AnimalType.Mouse && _Meter.EnergyMeter >= 1)
             {
-                GameObject Ins = Instantiate(AllySpawning[2],
+                Instantiate(AllySpawning[2],
                     pos, Quaternion.identity);
                 _Meter.EnergyMeter -= 1;
 
@@ -102,7 +102,7 @@ public class Pointer : MonoBehaviour
                 }
                 _Sound.Elephant.Play();
 
-                GameObject Ins = Instantiate(AllySpawning[3],
+                Instantiate(AllySpawning[3],
                     pos, Quaternion.identity);
                 _Meter.EnergyMeter -= 7;
 
