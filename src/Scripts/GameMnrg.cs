@@ -81,8 +81,6 @@ public class GameMnrg : MonoBehaviour
 
         MyLife = 3;
         EnemyLife = 3;
-        int enumLength = System.Enum.GetValues(typeof(AnimalType)).Length;
-        AnimalTypeLabel = new string[enumLength];
         AnimalTypeLabel = System.Enum.GetNames(typeof(AnimalType));
         _StageMng = gameObject.GetComponent<StageMng>();
         DoInst = true;
