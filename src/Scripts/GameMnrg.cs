@@ -325,9 +325,9 @@ public class GameMnrg : MonoBehaviour
 
     }
 
-    void WinOrDefeat(int id, ref bool isWin,ref bool textDisplay,GameObject _text)
+    void WinOrDefeat(int stageStep, ref bool isRoundOver,ref bool textDisplay,GameObject _text)
     {
-        if (isWin)
+        if (isRoundOver)
         {
             textDisplay = true;
             _text.SetActive(true);
@@ -335,14 +335,14 @@ public class GameMnrg : MonoBehaviour
 
             if (WaitTimer <= 0)
             {
-                if (NowStageId != 0 && id == -1)
+                if (NowStageId != 0 && stageStep == -1)
                 {
-                    NowStageId += id;
+                    NowStageId += stageStep;
 
                 }
-                if (NowStageId <= _StageMng.StageAnimalId.Length  && id == 1)
+                if (NowStageId <= _StageMng.StageAnimalId.Length  && stageStep == 1)
                 {
-                    NowStageId += id;
+                    NowStageId += stageStep;
 
                 }
 
@@ -357,7 +357,7 @@ public class GameMnrg : MonoBehaviour
                 MyLife = 3;
                 EnemyLife = 3;
                 WaitTimer = WaitTimeInit;
-                isWin = false;
+                isRoundOver = false;
                 _text.SetActive(false);
                 _Text[0].SetActive(false);
                 _Text[1].SetActive(false);
