@@ -370,17 +370,17 @@ public class GameMnrg : MonoBehaviour
     {
         if (MyLife == 0)
         {
-            rend_MyLife[(3) - 1].sharedMaterial = mat_Life[2];
+            rend_MyLife[3 - 1].sharedMaterial = mat_Life[2];
         }
 
         else if (MyLife == 1)
         {
-            rend_MyLife[(3) - 2].sharedMaterial = mat_Life[2];
+            rend_MyLife[3 - 2].sharedMaterial = mat_Life[2];
         }
 
         else if (MyLife == 2)
         {
-            rend_MyLife[(3) - 3].sharedMaterial = mat_Life[2];
+            rend_MyLife[3 - 3].sharedMaterial = mat_Life[2];
         }
         else if (MyLife == 3)
         {
@@ -394,17 +394,17 @@ public class GameMnrg : MonoBehaviour
 
         if (EnemyLife == 0)
         {
-            rend_EnemyLife[(3) - 1].sharedMaterial = mat_Life[2];
+            rend_EnemyLife[3 - 1].sharedMaterial = mat_Life[2];
         }
 
         else if (EnemyLife == 1)
         {
-            rend_EnemyLife[(3) - 2].sharedMaterial = mat_Life[2];
+            rend_EnemyLife[3 - 2].sharedMaterial = mat_Life[2];
         }
 
         else if (EnemyLife == 2)
         {
-            rend_EnemyLife[(3) - 3].sharedMaterial = mat_Life[2];
+            rend_EnemyLife[3 - 3].sharedMaterial = mat_Life[2];
         }
         else if (EnemyLife == 3)
         {
