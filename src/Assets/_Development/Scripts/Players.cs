@@ -81,24 +81,24 @@ public class Players : MonoBehaviour
 
         if(Dist > DistPos)
         {
-            Vector3 cs_FootStep = transform.position;
+            Vector3 FootStepPos = transform.position;
 
             if (IsLeftFootStep)
             {
-                cs_FootStep.x += FootDoBeOf;
+                FootStepPos.x += FootDoBeOf;
                 IsLeftFootStep = false;
                 print("//");
             }
             else
             {
-                cs_FootStep.x -= FootDoBeOf;
+                FootStepPos.x -= FootDoBeOf;
                 IsLeftFootStep = true;
                 print("33");
             }
-            cs_FootStep.y += 0.1f;
+            FootStepPos.y += 0.1f;
 
             GameObject Inst = Instantiate(FootStep, 
-                cs_FootStep, Quaternion.identity);
+                FootStepPos, Quaternion.identity);
 
             PreFootPosition = transform.position;
 
